@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GameManagerLv1 : MonoBehaviour
+{
+    public GameObject[] KhoaiTay;
+
+    public GameObject BonNuoc;
+    void Start()
+    {
+       
+    }
+
+    void Update()
+    {
+       
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Dia1Lv3 : MonoBehaviour {
+	
+
+	
+	void Start () {
+		
+	}
+	
+	
+	void Update () {
+	
+	}
+}

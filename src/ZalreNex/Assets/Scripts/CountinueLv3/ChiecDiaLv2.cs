@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class ChiecDiaLv2 : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (transform.GetChild(0).gameObject.activeSelf == true)
+        {
+            transform.GetComponent<CircleCollider2D>().enabled = true;
+        }
+        else
+        {
+            transform.GetComponent<CircleCollider2D>().enabled = false;
+        }
+    }
+}
