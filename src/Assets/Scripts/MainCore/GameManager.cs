@@ -25,7 +25,7 @@ public class GameManager : MonoBehaviour {
 		myAu = GetComponent<AudioSource> ();
 		Au_bad_temp = Au_bad;
 		Au_good_temp = Au_good;
-		HideBanner ();
+		MyAdsManager.HideBanner ();
 		DontDestroyOnLoad (this);
 	}
 

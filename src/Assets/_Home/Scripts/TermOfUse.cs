@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TermOfUse : MonoBehaviour {
+
+	public void ClosePopup () {
+		gameObject.SetActive (false);
+	}
+}
