@@ -11,13 +11,23 @@ public class Level1Tests
         return r;
     }
 
+    // The chef, with hidden arrows MuiTen to MuiTen5 and clips chef0 to chef5.
+    static ManagerNvNoi Chef()
+    {
+        var chef = Obj("NvNoi", -7, 4, children: 6);
+        chef.Add<Animator>();
+        var nv = chef.AddComponent<ManagerNvNoi>();
+        (nv.MuiTen, nv.MuiTen1, nv.MuiTen2, nv.MuiTen3, nv.MuiTen4, nv.MuiTen5) =
+            (chef.Child(0), chef.Child(1), chef.Child(2), chef.Child(3), chef.Child(4), chef.Child(5));
+        (nv.audioClip0, nv.audioclip1, nv.audioClip2, nv.audioClip3, nv.audioClip4, nv.audioClip5) =
+            (Clip("chef0"), Clip("chef1"), Clip("chef2"), Clip("chef3"), Clip("chef4"), Clip("chef5"));
+        return nv;
+    }
+
     // The tub filling: the chef, the tap under its parent (child 2: its hint), the waters, potato 1.
     static KhoaNuoc Tub()
     {
-        var chef = Obj("NvNoi", -5, 0);
-        chef.Add<Animator>();
-        var nv = chef.AddComponent<ManagerNvNoi>();
-        nv.audioClip0 = Clip("chef");
+        var nv = Chef();
         var voi = Obj("VoiNuoc", children: 3);
         voi.Child(0).SetActive(true);
         voi.Child(0).Add<Animator>(false);
@@ -40,7 +50,7 @@ public class Level1Tests
         var fx = New();
         var k = Tub();
         Engine.Run(2.1f);
-        Assert.Equal("chef", fx.clip.name);
+        Assert.Equal("chef0", fx.clip.name);
         Assert.True(k.BanTayChiDan.activeSelf);
         Tap(k.gameObject);
         Assert.Equal("water", fx.clip.name);
@@ -63,9 +73,300 @@ public class Level1Tests
         Engine.Frame();
         Tap(k.gameObject);
         Engine.Run(3);
-        Assert.Equal("chef", fx.clip.name);
+        Assert.Equal("chef0", fx.clip.name);
         Assert.False(k.GetComponent<Animator>().enabled || k.effectNuoc.activeSelf);
         Assert.Equal(0, k.nuocTren.GetComponent<SpriteRenderer>().color.a);
         Assert.True(k.GetComponent<CircleCollider2D>().enabled);
+    }
+
+    static GameObject Hinted(string name, float x, float y, bool hint, string tag = "Untagged")
+    {
+        var go = Obj(name, x, y, tag: tag, children: 1);
+        go.Child(0).SetActive(hint);
+        go.AddComponent<SpriteRenderer>();
+        return go;
+    }
+
+    static KhoaiTay1 Potato1(GameObject tub, bool hint)
+    {
+        var p1 = Hinted("KhoaiTay1", -4, 2, hint);
+        p1.Add<PolygonCollider2D>();
+        var k1 = p1.AddComponent<KhoaiTay1>();
+        k1.BonNuoc = tub;
+        k1.CuKhoaiTrongBon1 = Obj("CuKhoaiTrongBon1", -1, -3, children: 2);
+        k1.CuKhoaiTrongBon1.AddComponent<SpriteRenderer>();
+        k1.spCuKhoaiBan = Sprite("dirty");
+        k1.banChai = Hinted("banChai", 6, -3, false);
+        k1.banChai.Add<PolygonCollider2D>(false);
+        k1.audioClip = Clip("splash1");
+        return k1;
+    }
+
+    static GameObject TubObject()
+    {
+        var tub = Obj("BonNuoc", 0, -2, tag: "BonNuoc", children: 1);
+        tub.Add<CircleCollider2D>(false);
+        return tub;
+    }
+
+    [Fact]
+    public void PotatoesGoIntoTheTub()
+    {
+        var fx = New();
+        var tub = TubObject();
+        var k1 = Potato1(tub, true);
+        var p2 = Hinted("KhoaiTay2", -2, 2, true);
+        p2.Add<PolygonCollider2D>();
+        var k2 = p2.AddComponent<KhoaiTay2>();
+        (k2.BonNuoc, k2.banChai, k2.spCuKhoaiBan, k2.audioClip) = (tub, k1.banChai, k1.spCuKhoaiBan, Clip("splash2"));
+        k2.CuKhoaiTrongBon2 = Obj("CuKhoaiTrongBon2", 1, -3, children: 2);
+        k2.CuKhoaiTrongBon2.AddComponent<SpriteRenderer>();
+        k2.CuKhoaiTrongBon2.Add<CircleCollider2D>(false);
+        Engine.Frame();
+
+        Engine.MouseDown(k1.At());
+        Engine.Frame();
+        Assert.True(tub.GetComponent<CircleCollider2D>().enabled && tub.Child(0).activeSelf);
+        Assert.Equal(4, k1.GetComponent<SpriteRenderer>().sortingOrder);
+        Engine.MouseMove(new Vector3(-3, 0));
+        Engine.Frame();
+        Assert.Equal(new Vector3(-3, 0), k1.At());
+        Engine.MouseUp();
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(-4, 2), k1.At());
+        Assert.True(k1.gameObject.Child(0).activeSelf);
+        Assert.False(tub.Child(0).activeSelf);
+
+        Drag(k1.gameObject, tub.At());
+        Assert.Equal("splash1", fx.clip.name);
+        Assert.False(k1.gameObject.activeSelf || tub.Child(0).activeSelf || tub.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal("dirty", k1.CuKhoaiTrongBon1.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.True(k1.CuKhoaiTrongBon1.Child(1).activeSelf && k1.banChai.Child(0).activeSelf);
+        Assert.True(k1.banChai.GetComponent<PolygonCollider2D>().enabled);
+
+        Drag(p2, tub.At());
+        Assert.Equal("splash2", fx.clip.name);
+        Assert.False(p2.activeSelf || tub.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal("dirty", k2.CuKhoaiTrongBon2.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.True(k2.CuKhoaiTrongBon2.GetComponent<CircleCollider2D>().enabled && k1.banChai.GetComponent<PolygonCollider2D>().enabled);
+    }
+
+    [Fact]
+    public void FirstPotatoPressedBeforeItsHintDoesNotMove()
+    {
+        New();
+        var tub = TubObject();
+        var k1 = Potato1(tub, false);
+        Engine.Frame();
+        Engine.MouseDown(k1.At());
+        Engine.Frame();
+        Engine.MouseMove(tub.At());
+        Engine.Frame();
+        Assert.Equal(new Vector3(-4, 2), k1.At());
+        Assert.True(k1.gameObject.activeSelf);
+        Assert.False(tub.Child(0).activeSelf);
+    }
+
+    [Fact]
+    public void ScrubbingCleansAPotatoInTheTub()
+    {
+        var fx = New();
+        var brush = Hinted("banChai", 5, -3, true);
+        brush.Add<PolygonCollider2D>();
+        var pot = Hinted("CuKhoaiTrongBon3", 0, -2, false, "CuKhoaiTrongBon3");
+        pot.Add<CircleCollider2D>();
+        pot.Add<Animator>(false);
+        var b = brush.AddComponent<BanChai>();
+        (b.CuKhoaiTrongBon3, b.effect, b.audioClip, b.audioClip1) = (pot, Prefab("effect"), Clips("praise", 5), Clip("scrub"));
+        Engine.Frame();
+        Engine.MouseDown(brush.At());
+        Engine.Frame();
+        for (int i = 0; i < 6; i++)
+        {
+            Engine.MouseMove(pot.At());
+            Engine.Frame();
+            Engine.MouseMove(new Vector3(3, 1));
+            Engine.Frame();
+            if (i == 0) Assert.Equal(0.8f, pot.GetComponent<SpriteRenderer>().color.a, 3);
+            if (i == 4)
+            {
+                // 1 - 5 * 0.2 in floats stays just above 0: the sixth contact finishes.
+                Assert.Equal("scrub", fx.clip.name);
+                Assert.True(brush.GetComponent<PolygonCollider2D>().enabled);
+            }
+        }
+        Assert.StartsWith("praise", fx.clip.name);
+        Assert.True(pot.GetComponent<SpriteRenderer>().color.a < 0 && pot.GetComponent<Animator>().enabled);
+        Assert.False(brush.GetComponent<PolygonCollider2D>().enabled);
+        Assert.Equal(pot.At(), b.effect.At());
+        Assert.Equal("effect(Clone)", b.effect.name);
+        Engine.MouseUp();
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(5, -3), brush.At());
+        Assert.False(brush.Child(0).activeSelf);
+    }
+
+    static GameObject InTub(string name, float x, float alpha)
+    {
+        var pot = Obj(name, x, -2, children: 2);
+        pot.AddComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
+        pot.Child(1).AddComponent<SpriteRenderer>();
+        pot.Add<Animator>();
+        pot.Add<CircleCollider2D>();
+        return pot;
+    }
+
+    static GameObject Plate(string tag, float x)
+    {
+        var plate = Hinted(tag, x, 1, false, tag);
+        plate.Add<PolygonCollider2D>();
+        return plate;
+    }
+
+    [Fact]
+    public void CleanPotatoesGoOntoThePlates()
+    {
+        var fx = New();
+        var nv = Chef();
+        var dia = Obj("ChiecDia", 0, 3.5f, children: 1);
+        dia.Add<CircleCollider2D>(false);
+        dia.AddComponent<ChiecDia>();
+        var pot1 = InTub("CuKhoaiTrongBon1", -2, 0);
+        var c1 = pot1.AddComponent<CuKhoaiTrongBon1>();
+        (c1.CuKhoaiTrenDia1, c1.CuKhoaiSach, c1.audioClip) = (Plate("CuKhoaiTrenDia1", -5), Sprite("clean"), Clip("plate1"));
+        c1.KhoaiTay2 = Obj("KhoaiTay2", -6, 4, children: 1);
+        c1.KhoaiTay2.Add<PolygonCollider2D>(false);
+        var pot4 = InTub("CuKhoaiTrongBon4", 2, -0.2f);
+        var c4 = pot4.AddComponent<CuKhoaiTrongBon4>();
+        (c4.CuKhoaiTrenDia4, c4.CuKhoaiSach, c4.audioClip) = (Plate("CuKhoaiTrenDia4", 5), c1.CuKhoaiSach, Clip("plate4"));
+        Engine.Frame();
+
+        Engine.MouseDown(pot1.At());
+        Engine.Frame();
+        Assert.True(c1.CuKhoaiTrenDia1.Child(0).activeSelf);
+        Assert.False(pot1.GetComponent<Animator>().enabled);
+        Assert.Equal(10, pot1.Child(1).GetComponent<SpriteRenderer>().sortingOrder);
+        Engine.MouseMove(c1.CuKhoaiTrenDia1.At());
+        Engine.Frame();
+        Engine.MouseUp();
+        Engine.Frame();
+        Assert.Equal("plate1", fx.clip.name);
+        Assert.False(pot1.activeSelf || c1.CuKhoaiTrenDia1.Child(0).activeSelf || c1.CuKhoaiTrenDia1.GetComponent<PolygonCollider2D>().enabled);
+        Assert.Equal("clean", c1.CuKhoaiTrenDia1.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.True(c1.KhoaiTay2.Child(0).activeSelf && c1.KhoaiTay2.GetComponent<PolygonCollider2D>().enabled);
+
+        Drag(pot4, c4.CuKhoaiTrenDia4.At());
+        Assert.False(pot4.activeSelf);
+        Assert.Equal("clean", c4.CuKhoaiTrenDia4.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("chef1", fx.clip.name);
+        Assert.True(dia.GetComponent<CircleCollider2D>().enabled);
+        Assert.False(nv.MuiTen1.activeSelf);
+        Engine.Run(1.1f);
+        Assert.True(nv.MuiTen1.activeSelf);
+    }
+
+    [Fact]
+    public void DirtyPotatoCannotBeTaken()
+    {
+        New();
+        var pot2 = InTub("CuKhoaiTrongBon2", -2, 0.2f);
+        var c2 = pot2.AddComponent<CuKhoaiTrongBon2>();
+        c2.CuKhoaiTrenDia2 = Plate("CuKhoaiTrenDia2", -5);
+        Engine.Frame();
+        Engine.MouseDown(pot2.At());
+        Engine.Frame();
+        Engine.MouseMove(c2.CuKhoaiTrenDia2.At());
+        Engine.Frame();
+        Assert.Equal(new Vector3(-2, -2), pot2.At());
+        Assert.True(pot2.activeSelf && pot2.GetComponent<Animator>().enabled);
+        Assert.False(c2.CuKhoaiTrenDia2.Child(0).activeSelf);
+    }
+
+    [Fact]
+    public void TapOnThePlateOpensPeelingAndExitLeavesIt()
+    {
+        New();
+        var buoc2 = Obj("Buoc2");
+        buoc2.SetActive(false);
+        var dia = Hinted("ChiecDia", 0, 3.5f, true);
+        dia.Add<CircleCollider2D>();
+        var cd = dia.AddComponent<ChiecDia>();
+        (cd.Buoc1, cd.Buoc2) = (Obj("Buoc1"), buoc2);
+        var exit = Obj("BtnExit", 7, 4);
+        exit.Add<BoxCollider2D>();
+        var bx = exit.AddComponent<BtnExit>();
+        (bx.buoc1, bx.buoc2) = (cd.Buoc1, buoc2);
+        Engine.Frame();
+        Tap(dia);
+        Assert.False(cd.Buoc1.activeSelf);
+        Assert.True(buoc2.activeSelf);
+        Tap(exit);
+        Assert.True(cd.Buoc1.activeSelf);
+        Assert.False(buoc2.activeSelf);
+    }
+
+    [Fact]
+    public void PeelingFourPotatoesEndsTheStep()
+    {
+        var fx = New();
+        var nv = Chef();
+        var dia = Hinted("ChiecDia", 0, 3.5f, true);
+        dia.Add<CircleCollider2D>();
+        dia.AddComponent<ChiecDia>();
+        var check = Obj("CheckCuKhoai", 0, -0.3f, tag: "CheckCuKhoai");
+        check.Add<BoxCollider2D>();
+        var peeler = Obj("CayCao", 5, 0, children: 1);
+        peeler.Add<BoxCollider2D>();
+        var d1 = peeler.AddComponent<Dragable1>();
+        (d1.BanTayChiDan, d1.BanTayChiDanExit) = (Obj("tayCayCao", 5, 1), Obj("tayExit", 7, 4));
+        d1.BanTayChiDanExit.SetActive(false);
+        var cc = peeler.AddComponent<DragCayCao>();
+        (cc.ImgCuKhoai, cc.CuKhoai, cc.posDiemDen) = (Obj("ImgCuKhoai").Add<UnityEngine.UI.Image>(), Obj("CuKhoai", 0, -0.3f), Obj("diemDen", -6, -0.3f));
+        (cc.prefabsVoKhoai, cc.CuKhoaiGotRoi, cc.audioClip, cc.audioClip1) = (Prefab("VoKhoai"), Sprite("peeled"), Clip("peel"), Clips("praise", 5));
+        (cc.buoc1, cc.buoc2, cc.Group1, cc.Group2) = (Obj("Buoc1"), Obj("Buoc2"), Obj("Group1"), Obj("Group2"));
+        cc.buoc1.SetActive(false);
+        cc.Group2.SetActive(false);
+        (cc.CaiDia, cc.TayChiDanDia, cc.BanTayChiComple) = (dia, dia.Child(0), Obj("BanTayChiComple"));
+        cc.BanTayChiComple.SetActive(false);
+        var plates = new[] { Hinted("dia1", -6, -3, false), Hinted("dia2", -4, -3, false), Hinted("dia3", -2, -3, false), Hinted("dia4", 2, -3, false) };
+        (cc.CuKhoaiTrenDia1, cc.CuKhoaiTrenDia2, cc.CuKhoaiTrenDia3, cc.CuKhoaiTrenDia4) = (plates[0], plates[1], plates[2], plates[3]);
+        Engine.Frame();
+
+        Engine.MouseDown(peeler.At());
+        Engine.Frame();
+        Assert.False(d1.BanTayChiDan.activeSelf);
+        for (int round = 0; round < 4; round++)
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                Engine.MouseMove(check.At());
+                Engine.Frame();
+                Engine.MouseMove(new Vector3(3, 2));
+                Engine.Frame();
+                if (round == 0 && i == 0)
+                {
+                    Assert.Equal("peel", fx.clip.name);
+                    Assert.Equal(0.9f, cc.ImgCuKhoai.fillAmount, 3);
+                    Assert.Equal(check.At(), cc.prefabsVoKhoai.At());
+                }
+            }
+            if (round == 3) break;
+            Engine.Run(0.6f);
+            Assert.True(cc.CuKhoai.At().x < -3);
+            Engine.Run(2);
+            Assert.Equal(round + 1, cc.index);
+            Assert.Equal(1, cc.ImgCuKhoai.fillAmount);
+            Assert.Equal(new Vector3(0, -0.3f), cc.CuKhoai.At());
+        }
+        Assert.True(cc.buoc1.activeSelf && cc.Group2.activeSelf && cc.BanTayChiComple.activeSelf);
+        Assert.False(cc.buoc2.activeSelf || cc.Group1.activeSelf || dia.Child(0).activeSelf || dia.GetComponent<CircleCollider2D>().enabled);
+        Assert.All(plates, p => Assert.Equal("peeled", p.GetComponent<SpriteRenderer>().sprite.name));
+        Assert.StartsWith("praise", fx.clip.name);
+        Engine.Run(1.1f);
+        Assert.True(nv.MuiTen2.activeSelf);
+        Engine.MouseUp();
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(5, 0), peeler.At());
+        Assert.True(d1.BanTayChiDan.activeSelf && peeler.Child(0).activeSelf);
     }
 }

@@ -38,8 +38,25 @@ static class Scene
 
     public static GameObject Child(this GameObject go, int index) => go.transform.GetChild(index).gameObject;
     public static AudioClip Clip(string name) => new AudioClip { name = name };
+    public static AudioClip[] Clips(string name, int count)
+    {
+        var clips = new AudioClip[count];
+        for (int i = 0; i < count; i++) clips[i] = Clip(name + i);
+        return clips;
+    }
+
+    // A prefab, out of the scene, for Instantiate; its renderer takes the order an effect sets.
+    public static GameObject Prefab(string name)
+    {
+        var go = Obj(name);
+        go.AddComponent<SpriteRenderer>();
+        Engine.Prefab(go);
+        return go;
+    }
+
     public static Sprite Sprite(string name) => new Sprite { name = name };
     public static Vector3 At(this GameObject go) => go.transform.position;
+    public static Vector3 At(this Component c) => c.transform.position;
 
     public static void Tap(GameObject go)
     {
