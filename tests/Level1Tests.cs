@@ -79,11 +79,13 @@ public class Level1Tests
         Assert.True(k.GetComponent<CircleCollider2D>().enabled);
     }
 
-    static GameObject Hinted(string name, float x, float y, bool hint, string tag = "Untagged")
+    // An object with a SpriteRenderer and hidden children that have one too; child 0, its hint, shown or not.
+    static GameObject Hinted(string name, float x, float y, bool hint, string tag = "Untagged", int children = 1)
     {
-        var go = Obj(name, x, y, tag: tag, children: 1);
+        var go = Obj(name, x, y, tag: tag, children: children);
         go.Child(0).SetActive(hint);
         go.AddComponent<SpriteRenderer>();
+        for (int i = 0; i < children; i++) go.Child(i).AddComponent<SpriteRenderer>();
         return go;
     }
 
@@ -368,5 +370,233 @@ public class Level1Tests
         Engine.Run(0.6f);
         Assert.Equal(new Vector3(5, 0), peeler.At());
         Assert.True(d1.BanTayChiDan.activeSelf && peeler.Child(0).activeSelf);
+    }
+
+    [Fact]
+    public void RinsedVegetablesGoOntoTheBoard()
+    {
+        var fx = New();
+        var dao = Hinted("dao", 6, -3, false);
+        dao.Add<CircleCollider2D>(false);
+        var board = Hinted("cuKhoaiSach", 0, -2, false, "CuKhoaiSach");
+        board.Add<CircleCollider2D>();
+        board.AddComponent<CuKhoaiSach>().dao = dao;
+        var potato = Hinted("DragCuKhoaiSach", -4, 2, true);
+        potato.Add<PolygonCollider2D>();
+        var dp = potato.AddComponent<DragCuKhoaiSach>();
+        (dp.cuKhoaiSach, dp.spCuKhoaiSach, dp.audioClip) = (board, Sprite("cleanPotato"), Clip("potato"));
+        var mushBoard = Hinted("cayNamSach", 3, 1, false, "CayNamSach");
+        mushBoard.Add<CircleCollider2D>(false);
+        mushBoard.AddComponent<CayNamSach>().dao = dao;
+        var mush = Hinted("DragCayNam", -2, 3, true);
+        mush.Add<PolygonCollider2D>();
+        var dm = mush.AddComponent<DragCayNam>();
+        (dm.cayNamSach, dm.spCayNamSach, dm.audioClip) = (mushBoard, Sprite("cleanMushroom"), Clips("mushroom", 5));
+        Engine.Frame();
+
+        Drag(potato, board.At());
+        Engine.Frame();
+        Assert.Equal("potato", fx.clip.name);
+        Assert.Equal("cleanPotato", board.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.False(potato.activeSelf || board.Child(0).activeSelf);
+        Assert.True(dao.Child(0).activeSelf && dao.GetComponent<CircleCollider2D>().enabled);
+
+        Engine.MouseDown(mush.At());
+        Engine.Frame();
+        Assert.True(mushBoard.Child(0).activeSelf && mushBoard.GetComponent<CircleCollider2D>().enabled);
+        Assert.False(mush.Child(0).activeSelf);
+        Engine.MouseMove(new Vector3(-4, -2));
+        Engine.Frame();
+        Engine.MouseUp();
+        Engine.Run(0.6f);
+        Assert.False(mushBoard.Child(0).activeSelf || mushBoard.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(mush.Child(0).activeSelf);
+        Assert.Equal(new Vector3(-2, 3), mush.At());
+        Drag(mush, mushBoard.At());
+        Assert.StartsWith("mushroom", fx.clip.name);
+        Assert.Equal("cleanMushroom", mushBoard.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.False(mush.activeSelf || mushBoard.Child(0).activeSelf);
+    }
+
+    [Fact]
+    public void KnifeCutsThePotatoThenTheMushroom()
+    {
+        var fx = New();
+        var knife = Hinted("dao", 6, -3, false);
+        knife.Add<CircleCollider2D>();
+        knife.Add<Animator>();
+        var d = knife.AddComponent<Dao>();
+        d.audioClip = Clip("cut");
+        d.cuKhoaiSach = Hinted("cuKhoaiSach", 0, -2, false, "CuKhoaiSach");
+        d.cuKhoaiSach.GetComponent<SpriteRenderer>().sprite = Sprite("potato");
+        d.cuKhoaiSach.Add<CircleCollider2D>();
+        d.frameCuKhoai = Hinted("frameCuKhoai", 0, -2, true, children: 2);
+        d.frameCuKhoai.Child(1).SetActive(true);
+        for (int i = 0; i < 2; i++)
+        {
+            d.frameCuKhoai.Child(i).Add<Animator>(false);
+            d.frameCuKhoai.Child(i).Add<PolygonCollider2D>(false);
+        }
+        d.frameCuKhoai.SetActive(false);
+        (d.khoaiLat1, d.khoaiLat2, d.spFramCayNamSach) = (Sprite("slice1"), Sprite("slice2"), Sprite("mushroomSlices"));
+        d.cayNamSach = Hinted("cayNamSach", 3, 1, false, "CayNamSach");
+        d.cayNamSach.Add<CircleCollider2D>();
+        d.cayNamSach.AddComponent<CayNamSach>().dao = knife;
+        d.frameCayNamSach = Hinted("frameCayNamSach", 3, 1, false, children: 4);
+        d.frameCayNamSach.Add<Animator>(false);
+        d.frameCayNamSach.Add<CircleCollider2D>(false);
+        d.frameCayNamSach.SetActive(false);
+        Engine.Frame();
+
+        Drag(knife, d.cuKhoaiSach.At());
+        Assert.Equal("cut", fx.clip.name);
+        Engine.Run(1.05f);
+        Assert.Null(d.cuKhoaiSach.GetComponent<SpriteRenderer>().sprite);
+        Assert.True(d.frameCuKhoai.activeSelf);
+        Assert.False(knife.GetComponent<CircleCollider2D>().enabled || d.cuKhoaiSach.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal("slice2", d.frameCuKhoai.Child(1).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.True(d.frameCuKhoai.Child(0).GetComponent<Animator>().enabled && d.frameCuKhoai.Child(1).GetComponent<PolygonCollider2D>().enabled);
+
+        // The mushroom comes onto the board, as DragCayNam leaves it: the knife is called again.
+        d.cayNamSach.GetComponent<SpriteRenderer>().sprite = Sprite("mushroom");
+        CayNamSach.check = true;
+        Engine.Frame();
+        Assert.True(knife.Child(0).activeSelf && knife.GetComponent<CircleCollider2D>().enabled);
+        Drag(knife, d.cayNamSach.At());
+        Assert.True(fx.loop && fx.isPlaying);
+        Engine.Run(1.55f);
+        Assert.False(fx.isPlaying || d.cayNamSach.GetComponent<CircleCollider2D>().enabled || knife.GetComponent<CircleCollider2D>().enabled);
+        Assert.Null(d.cayNamSach.GetComponent<SpriteRenderer>().sprite);
+        Assert.True(d.frameCayNamSach.activeSelf && d.frameCayNamSach.GetComponent<Animator>().enabled && d.frameCayNamSach.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal("mushroomSlices", d.frameCayNamSach.Child(3).GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    // A cut piece: hint child 0 and three sprite children, an Animator, a collider to take it by.
+    static GameObject Piece<T>(string name, float x, bool taken) where T : Collider2D, new()
+    {
+        var go = Hinted(name, x, -3, taken, children: 4);
+        go.Add<Animator>();
+        go.Add<T>(taken);
+        return go;
+    }
+
+    static GameObject Plate1(string tag) => Hinted(tag, 2, 2, false, tag, 13);
+
+    [Fact]
+    public void PotatoSlicesGoOntoPlate2()
+    {
+        var fx = New();
+        var plate = Plate1("ChiecDia2");
+        plate.Add<CircleCollider2D>();
+        var board = Obj("cuKhoaiSach", 7, 3);
+        board.Add<CircleCollider2D>(false);
+        var next = new[] { Piece<PolygonCollider2D>("cuKhoaiTrenDia2", 6, false), Piece<PolygonCollider2D>("cuKhoaiTrenDia3", 6, false),
+            Piece<PolygonCollider2D>("cuKhoaiTrenDia4", 6, false), Piece<PolygonCollider2D>("cayNam1", 6, false) };
+        var dia3 = Obj("chiecdia3", 7, -1);
+        var slices = new KhoaiCat1[8];
+        for (int i = 0; i < 8; i++)
+        {
+            var k = slices[i] = Piece<PolygonCollider2D>("khoaiLat" + i, -7 + 1.5f * i, true).AddComponent<KhoaiCat1>();
+            (k.chiecDia, k.cuKhoaiTrenDia2, k.cuKhoaiTrenDia3, k.cuKhoaiTrenDia4, k.cayNam1) = (plate, next[0], next[1], next[2], next[3]);
+            (k.cuKhoaiSach, k.chiecdia3, k.audioClip) = (board, dia3, Clip("slice"));
+        }
+        Engine.Frame();
+        Engine.MouseDown(slices[0].At());
+        Engine.Frame();
+        Assert.True(plate.Child(0).activeSelf);
+        Engine.MouseMove(new Vector3(0, 0));
+        Engine.Frame();
+        Engine.MouseUp();
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(-7, -3), slices[0].At());
+        Assert.False(plate.Child(0).activeSelf);
+
+        for (int i = 0; i < 8; i++)
+        {
+            Drag(slices[i].gameObject, plate.At());
+            Assert.True(plate.Child(i + 1).activeSelf);
+            Assert.Null(slices[i].GetComponent<SpriteRenderer>().sprite);
+            Assert.False(slices[i].GetComponent<PolygonCollider2D>().enabled);
+            if (i % 2 == 1) Assert.True(next[i / 2].Child(0).activeSelf && next[i / 2].GetComponent<PolygonCollider2D>().enabled);
+            else if (i > 0) Assert.False(next[i / 2].Child(0).activeSelf);
+        }
+        Assert.Equal("slice", fx.clip.name);
+        Assert.True(board.GetComponent<CircleCollider2D>().enabled);
+        Engine.Run(0.3f);
+        Assert.Equal(new Vector3(2.91f, -1.96f), dia3.At());
+    }
+
+    [Fact]
+    public void MushroomsThenTheOnionGoOntoPlate1()
+    {
+        var fx = New();
+        var plate = Plate1("ChiecDia1");
+        plate.Add<CircleCollider2D>(false);
+        var mushrooms = new GameObject[4];
+        for (int i = 0; i < 4; i++) mushrooms[i] = Piece<PolygonCollider2D>("namTrenDia" + (i + 1), -7 + 2 * i, i == 0);
+        var onion = Piece<PolygonCollider2D>("hanh", 1, false);
+        onion.Add<CircleCollider2D>(false);
+        var cuToi1 = Piece<CircleCollider2D>("cuToi1", 4, false);
+        for (int i = 0; i < 4; i++)
+        {
+            mushrooms[i].Add<CircleCollider2D>(false);
+            var n = mushrooms[i].AddComponent<NamCat>();
+            (n.chiecDia1, n.namTrenDia2, n.namTrenDia3, n.namTrenDia4, n.hanh) = (plate, mushrooms[1], mushrooms[2], mushrooms[3], onion);
+            n.audioClip = Clip("mushroom");
+        }
+        var h = onion.AddComponent<HanhCat>();
+        (h.chiecDia1, h.cuToi1, h.audioClip) = (plate, cuToi1, Clip("onion"));
+        Engine.Frame();
+
+        for (int i = 0; i < 4; i++)
+        {
+            Engine.MouseDown(mushrooms[i].At());
+            Engine.Frame();
+            Assert.True(plate.GetComponent<CircleCollider2D>().enabled && plate.Child(0).activeSelf);
+            Assert.False(mushrooms[i].GetComponent<Animator>().enabled);
+            Engine.MouseMove(plate.At());
+            Engine.Frame();
+            Engine.MouseUp();
+            Engine.Frame();
+            Assert.Equal("mushroom", fx.clip.name);
+            Assert.True(plate.Child(5 + i).activeSelf);
+            Assert.Null(mushrooms[i].Child(3).GetComponent<SpriteRenderer>().sprite);
+            var following = i < 3 ? mushrooms[i + 1] : onion;
+            Assert.True(following.Child(0).activeSelf && following.GetComponent<PolygonCollider2D>().enabled);
+        }
+        Drag(onion, plate.At());
+        Assert.Equal("onion", fx.clip.name);
+        Assert.True(plate.Child(9).activeSelf && cuToi1.Child(0).activeSelf && cuToi1.GetComponent<CircleCollider2D>().enabled);
+        Assert.False(onion.Child(0).activeSelf);
+    }
+
+    [Fact]
+    public void GarlicGoesOntoPlate1AndTheTableIsCleared()
+    {
+        var fx = New();
+        var plate = Plate1("ChiecDia1");
+        plate.Add<CircleCollider2D>(false);
+        var cloves = new GameObject[3];
+        for (int i = 0; i < 3; i++) cloves[i] = Piece<CircleCollider2D>("cuToi" + (i + 1), -7 + 2 * i, i == 0);
+        var others = new[] { Obj("dia3", 7, 4), Obj("dia4", 7, 4), Obj("thot", 7, 4), Obj("maysaySinhTo", 7, 4), Obj("dao", 7, 4) };
+        foreach (var clove in cloves)
+        {
+            var c = clove.AddComponent<CuToiCat>();
+            (c.chiecDia, c.cuToiTrenDia2, c.cuToiTrenDia3, c.audioClip) = (plate, cloves[1], cloves[2], Clip("garlic"));
+            (c.dia3, c.dia4, c.thot, c.maysaySinhTo, c.dao) = (others[0], others[1], others[2], others[3], others[4]);
+        }
+        Engine.Frame();
+        for (int i = 0; i < 3; i++)
+        {
+            Drag(cloves[i], plate.At());
+            Assert.True(plate.Child(10 + i).activeSelf);
+            Assert.False(cloves[i].GetComponent<CircleCollider2D>().enabled || plate.GetComponent<CircleCollider2D>().enabled);
+            if (i < 2) Assert.True(cloves[i + 1].Child(0).activeSelf && cloves[i + 1].GetComponent<CircleCollider2D>().enabled);
+        }
+        Assert.Equal("garlic", fx.clip.name);
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(2.91f, -4), others[0].At());
+        Assert.Equal(new Vector3(-1, -0.5f), others[3].At());
+        Assert.Equal(new Vector3(1, -4), others[4].At());
     }
 }

@@ -6,7 +6,7 @@ public class NamCat : MonoBehaviour
     Vector3 posStart;
 
     public GameObject chiecDia1;
-    public int indexLatNam;
+    public static int indexLatNam;
 
     public GameObject namTrenDia2;
 

@@ -11,7 +11,7 @@ public class CuToiCat : MonoBehaviour
     public GameObject chiecDia;
 
 
-    private int indexLatCuToi;
+    private static int indexLatCuToi;
 
 
     public GameObject dia3, dia4, thot, maysaySinhTo, dao;
