@@ -54,15 +54,15 @@ public class Level1Tests
         Assert.True(k.BanTayChiDan.activeSelf);
         Tap(k.gameObject);
         Assert.Equal("water", fx.clip.name);
-        Assert.True(fx.loop && fx.isPlaying && k.GetComponent<Animator>().enabled && k.effectNuoc.activeSelf);
-        Assert.False(k.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(fx.loop && fx.isPlaying && k.gameObject.On<Animator>() && k.effectNuoc.activeSelf);
+        Assert.False(k.gameObject.On<CircleCollider2D>());
         Engine.Run(2);
         float half = k.nuocTren.GetComponent<SpriteRenderer>().color.a;
         Assert.InRange(half, 0.4f, 0.6f);
         Engine.Run(2.5f);
         Assert.True(k.nuocDuoi.GetComponent<SpriteRenderer>().color.a >= 1);
-        Assert.False(fx.isPlaying || k.GetComponent<Animator>().enabled || k.effectNuoc.activeSelf || k.BanTayChiDan.activeSelf);
-        Assert.True(k.CuKhoai1.Child(0).activeSelf && k.CuKhoai1.GetComponent<PolygonCollider2D>().enabled);
+        Assert.False(fx.isPlaying || k.gameObject.On<Animator>() || k.effectNuoc.activeSelf || k.BanTayChiDan.activeSelf);
+        Assert.True(k.CuKhoai1.Child(0).activeSelf && k.CuKhoai1.On<PolygonCollider2D>());
     }
 
     [Fact]
@@ -74,9 +74,9 @@ public class Level1Tests
         Tap(k.gameObject);
         Engine.Run(3);
         Assert.Equal("chef0", fx.clip.name);
-        Assert.False(k.GetComponent<Animator>().enabled || k.effectNuoc.activeSelf);
+        Assert.False(k.gameObject.On<Animator>() || k.effectNuoc.activeSelf);
         Assert.Equal(0, k.nuocTren.GetComponent<SpriteRenderer>().color.a);
-        Assert.True(k.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(k.gameObject.On<CircleCollider2D>());
     }
 
     // An object with a SpriteRenderer and hidden children that have one too; child 0, its hint, shown or not.
@@ -128,7 +128,7 @@ public class Level1Tests
 
         Engine.MouseDown(k1.At());
         Engine.Frame();
-        Assert.True(tub.GetComponent<CircleCollider2D>().enabled && tub.Child(0).activeSelf);
+        Assert.True(tub.On<CircleCollider2D>() && tub.Child(0).activeSelf);
         Assert.Equal(4, k1.GetComponent<SpriteRenderer>().sortingOrder);
         Engine.MouseMove(new Vector3(-3, 0));
         Engine.Frame();
@@ -141,16 +141,16 @@ public class Level1Tests
 
         Drag(k1.gameObject, tub.At());
         Assert.Equal("splash1", fx.clip.name);
-        Assert.False(k1.gameObject.activeSelf || tub.Child(0).activeSelf || tub.GetComponent<CircleCollider2D>().enabled);
-        Assert.Equal("dirty", k1.CuKhoaiTrongBon1.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.False(k1.gameObject.activeSelf || tub.Child(0).activeSelf || tub.On<CircleCollider2D>());
+        Assert.Equal("dirty", k1.CuKhoaiTrongBon1.Sprite().name);
         Assert.True(k1.CuKhoaiTrongBon1.Child(1).activeSelf && k1.banChai.Child(0).activeSelf);
-        Assert.True(k1.banChai.GetComponent<PolygonCollider2D>().enabled);
+        Assert.True(k1.banChai.On<PolygonCollider2D>());
 
         Drag(p2, tub.At());
         Assert.Equal("splash2", fx.clip.name);
-        Assert.False(p2.activeSelf || tub.GetComponent<CircleCollider2D>().enabled);
-        Assert.Equal("dirty", k2.CuKhoaiTrongBon2.GetComponent<SpriteRenderer>().sprite.name);
-        Assert.True(k2.CuKhoaiTrongBon2.GetComponent<CircleCollider2D>().enabled && k1.banChai.GetComponent<PolygonCollider2D>().enabled);
+        Assert.False(p2.activeSelf || tub.On<CircleCollider2D>());
+        Assert.Equal("dirty", k2.CuKhoaiTrongBon2.Sprite().name);
+        Assert.True(k2.CuKhoaiTrongBon2.On<CircleCollider2D>() && k1.banChai.On<PolygonCollider2D>());
     }
 
     [Fact]
@@ -194,12 +194,12 @@ public class Level1Tests
             {
                 // 1 - 5 * 0.2 in floats stays just above 0: the sixth contact finishes.
                 Assert.Equal("scrub", fx.clip.name);
-                Assert.True(brush.GetComponent<PolygonCollider2D>().enabled);
+                Assert.True(brush.On<PolygonCollider2D>());
             }
         }
         Assert.StartsWith("praise", fx.clip.name);
-        Assert.True(pot.GetComponent<SpriteRenderer>().color.a < 0 && pot.GetComponent<Animator>().enabled);
-        Assert.False(brush.GetComponent<PolygonCollider2D>().enabled);
+        Assert.True(pot.GetComponent<SpriteRenderer>().color.a < 0 && pot.On<Animator>());
+        Assert.False(brush.On<PolygonCollider2D>());
         Assert.Equal(pot.At(), b.effect.At());
         Assert.Equal("effect(Clone)", b.effect.name);
         Engine.MouseUp();
@@ -246,22 +246,22 @@ public class Level1Tests
         Engine.MouseDown(pot1.At());
         Engine.Frame();
         Assert.True(c1.CuKhoaiTrenDia1.Child(0).activeSelf);
-        Assert.False(pot1.GetComponent<Animator>().enabled);
+        Assert.False(pot1.On<Animator>());
         Assert.Equal(10, pot1.Child(1).GetComponent<SpriteRenderer>().sortingOrder);
         Engine.MouseMove(c1.CuKhoaiTrenDia1.At());
         Engine.Frame();
         Engine.MouseUp();
         Engine.Frame();
         Assert.Equal("plate1", fx.clip.name);
-        Assert.False(pot1.activeSelf || c1.CuKhoaiTrenDia1.Child(0).activeSelf || c1.CuKhoaiTrenDia1.GetComponent<PolygonCollider2D>().enabled);
-        Assert.Equal("clean", c1.CuKhoaiTrenDia1.GetComponent<SpriteRenderer>().sprite.name);
-        Assert.True(c1.KhoaiTay2.Child(0).activeSelf && c1.KhoaiTay2.GetComponent<PolygonCollider2D>().enabled);
+        Assert.False(pot1.activeSelf || c1.CuKhoaiTrenDia1.Child(0).activeSelf || c1.CuKhoaiTrenDia1.On<PolygonCollider2D>());
+        Assert.Equal("clean", c1.CuKhoaiTrenDia1.Sprite().name);
+        Assert.True(c1.KhoaiTay2.Child(0).activeSelf && c1.KhoaiTay2.On<PolygonCollider2D>());
 
         Drag(pot4, c4.CuKhoaiTrenDia4.At());
         Assert.False(pot4.activeSelf);
-        Assert.Equal("clean", c4.CuKhoaiTrenDia4.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("clean", c4.CuKhoaiTrenDia4.Sprite().name);
         Assert.Equal("chef1", fx.clip.name);
-        Assert.True(dia.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(dia.On<CircleCollider2D>());
         Assert.False(nv.MuiTen1.activeSelf);
         Engine.Run(1.1f);
         Assert.True(nv.MuiTen1.activeSelf);
@@ -280,7 +280,7 @@ public class Level1Tests
         Engine.MouseMove(c2.CuKhoaiTrenDia2.At());
         Engine.Frame();
         Assert.Equal(new Vector3(-2, -2), pot2.At());
-        Assert.True(pot2.activeSelf && pot2.GetComponent<Animator>().enabled);
+        Assert.True(pot2.activeSelf && pot2.On<Animator>());
         Assert.False(c2.CuKhoaiTrenDia2.Child(0).activeSelf);
     }
 
@@ -361,8 +361,8 @@ public class Level1Tests
             Assert.Equal(new Vector3(0, -0.3f), cc.CuKhoai.At());
         }
         Assert.True(cc.buoc1.activeSelf && cc.Group2.activeSelf && cc.BanTayChiComple.activeSelf);
-        Assert.False(cc.buoc2.activeSelf || cc.Group1.activeSelf || dia.Child(0).activeSelf || dia.GetComponent<CircleCollider2D>().enabled);
-        Assert.All(plates, p => Assert.Equal("peeled", p.GetComponent<SpriteRenderer>().sprite.name));
+        Assert.False(cc.buoc2.activeSelf || cc.Group1.activeSelf || dia.Child(0).activeSelf || dia.On<CircleCollider2D>());
+        Assert.All(plates, p => Assert.Equal("peeled", p.Sprite().name));
         Assert.StartsWith("praise", fx.clip.name);
         Engine.Run(1.1f);
         Assert.True(nv.MuiTen2.activeSelf);
@@ -397,24 +397,24 @@ public class Level1Tests
         Drag(potato, board.At());
         Engine.Frame();
         Assert.Equal("potato", fx.clip.name);
-        Assert.Equal("cleanPotato", board.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("cleanPotato", board.Sprite().name);
         Assert.False(potato.activeSelf || board.Child(0).activeSelf);
-        Assert.True(dao.Child(0).activeSelf && dao.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(dao.Child(0).activeSelf && dao.On<CircleCollider2D>());
 
         Engine.MouseDown(mush.At());
         Engine.Frame();
-        Assert.True(mushBoard.Child(0).activeSelf && mushBoard.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(mushBoard.Child(0).activeSelf && mushBoard.On<CircleCollider2D>());
         Assert.False(mush.Child(0).activeSelf);
         Engine.MouseMove(new Vector3(-4, -2));
         Engine.Frame();
         Engine.MouseUp();
         Engine.Run(0.6f);
-        Assert.False(mushBoard.Child(0).activeSelf || mushBoard.GetComponent<CircleCollider2D>().enabled);
+        Assert.False(mushBoard.Child(0).activeSelf || mushBoard.On<CircleCollider2D>());
         Assert.True(mush.Child(0).activeSelf);
         Assert.Equal(new Vector3(-2, 3), mush.At());
         Drag(mush, mushBoard.At());
         Assert.StartsWith("mushroom", fx.clip.name);
-        Assert.Equal("cleanMushroom", mushBoard.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("cleanMushroom", mushBoard.Sprite().name);
         Assert.False(mush.activeSelf || mushBoard.Child(0).activeSelf);
     }
 
@@ -451,24 +451,24 @@ public class Level1Tests
         Drag(knife, d.cuKhoaiSach.At());
         Assert.Equal("cut", fx.clip.name);
         Engine.Run(1.05f);
-        Assert.Null(d.cuKhoaiSach.GetComponent<SpriteRenderer>().sprite);
+        Assert.Null(d.cuKhoaiSach.Sprite());
         Assert.True(d.frameCuKhoai.activeSelf);
-        Assert.False(knife.GetComponent<CircleCollider2D>().enabled || d.cuKhoaiSach.GetComponent<CircleCollider2D>().enabled);
-        Assert.Equal("slice2", d.frameCuKhoai.Child(1).GetComponent<SpriteRenderer>().sprite.name);
-        Assert.True(d.frameCuKhoai.Child(0).GetComponent<Animator>().enabled && d.frameCuKhoai.Child(1).GetComponent<PolygonCollider2D>().enabled);
+        Assert.False(knife.On<CircleCollider2D>() || d.cuKhoaiSach.On<CircleCollider2D>());
+        Assert.Equal("slice2", d.frameCuKhoai.Child(1).Sprite().name);
+        Assert.True(d.frameCuKhoai.Child(0).On<Animator>() && d.frameCuKhoai.Child(1).On<PolygonCollider2D>());
 
         // The mushroom comes onto the board, as DragCayNam leaves it: the knife is called again.
         d.cayNamSach.GetComponent<SpriteRenderer>().sprite = Sprite("mushroom");
         CayNamSach.check = true;
         Engine.Frame();
-        Assert.True(knife.Child(0).activeSelf && knife.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(knife.Child(0).activeSelf && knife.On<CircleCollider2D>());
         Drag(knife, d.cayNamSach.At());
         Assert.True(fx.loop && fx.isPlaying);
         Engine.Run(1.55f);
-        Assert.False(fx.isPlaying || d.cayNamSach.GetComponent<CircleCollider2D>().enabled || knife.GetComponent<CircleCollider2D>().enabled);
-        Assert.Null(d.cayNamSach.GetComponent<SpriteRenderer>().sprite);
-        Assert.True(d.frameCayNamSach.activeSelf && d.frameCayNamSach.GetComponent<Animator>().enabled && d.frameCayNamSach.GetComponent<CircleCollider2D>().enabled);
-        Assert.Equal("mushroomSlices", d.frameCayNamSach.Child(3).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.False(fx.isPlaying || d.cayNamSach.On<CircleCollider2D>() || knife.On<CircleCollider2D>());
+        Assert.Null(d.cayNamSach.Sprite());
+        Assert.True(d.frameCayNamSach.activeSelf && d.frameCayNamSach.On<Animator>() && d.frameCayNamSach.On<CircleCollider2D>());
+        Assert.Equal("mushroomSlices", d.frameCayNamSach.Child(3).Sprite().name);
     }
 
     // A cut piece: hint child 0 and three sprite children, an Animator, a collider to take it by.
@@ -515,13 +515,13 @@ public class Level1Tests
         {
             Drag(slices[i].gameObject, plate.At());
             Assert.True(plate.Child(i + 1).activeSelf);
-            Assert.Null(slices[i].GetComponent<SpriteRenderer>().sprite);
-            Assert.False(slices[i].GetComponent<PolygonCollider2D>().enabled);
-            if (i % 2 == 1) Assert.True(next[i / 2].Child(0).activeSelf && next[i / 2].GetComponent<PolygonCollider2D>().enabled);
+            Assert.Null(slices[i].gameObject.Sprite());
+            Assert.False(slices[i].gameObject.On<PolygonCollider2D>());
+            if (i % 2 == 1) Assert.True(next[i / 2].Child(0).activeSelf && next[i / 2].On<PolygonCollider2D>());
             else if (i > 0) Assert.False(next[i / 2].Child(0).activeSelf);
         }
         Assert.Equal("slice", fx.clip.name);
-        Assert.True(board.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(board.On<CircleCollider2D>());
         Engine.Run(0.3f);
         Assert.Equal(new Vector3(2.91f, -1.96f), dia3.At());
     }
@@ -552,21 +552,21 @@ public class Level1Tests
         {
             Engine.MouseDown(mushrooms[i].At());
             Engine.Frame();
-            Assert.True(plate.GetComponent<CircleCollider2D>().enabled && plate.Child(0).activeSelf);
-            Assert.False(mushrooms[i].GetComponent<Animator>().enabled);
+            Assert.True(plate.On<CircleCollider2D>() && plate.Child(0).activeSelf);
+            Assert.False(mushrooms[i].On<Animator>());
             Engine.MouseMove(plate.At());
             Engine.Frame();
             Engine.MouseUp();
             Engine.Frame();
             Assert.Equal("mushroom", fx.clip.name);
             Assert.True(plate.Child(5 + i).activeSelf);
-            Assert.Null(mushrooms[i].Child(3).GetComponent<SpriteRenderer>().sprite);
+            Assert.Null(mushrooms[i].Child(3).Sprite());
             var following = i < 3 ? mushrooms[i + 1] : onion;
-            Assert.True(following.Child(0).activeSelf && following.GetComponent<PolygonCollider2D>().enabled);
+            Assert.True(following.Child(0).activeSelf && following.On<PolygonCollider2D>());
         }
         Drag(onion, plate.At());
         Assert.Equal("onion", fx.clip.name);
-        Assert.True(plate.Child(9).activeSelf && cuToi1.Child(0).activeSelf && cuToi1.GetComponent<CircleCollider2D>().enabled);
+        Assert.True(plate.Child(9).activeSelf && cuToi1.Child(0).activeSelf && cuToi1.On<CircleCollider2D>());
         Assert.False(onion.Child(0).activeSelf);
     }
 
@@ -590,8 +590,8 @@ public class Level1Tests
         {
             Drag(cloves[i], plate.At());
             Assert.True(plate.Child(10 + i).activeSelf);
-            Assert.False(cloves[i].GetComponent<CircleCollider2D>().enabled || plate.GetComponent<CircleCollider2D>().enabled);
-            if (i < 2) Assert.True(cloves[i + 1].Child(0).activeSelf && cloves[i + 1].GetComponent<CircleCollider2D>().enabled);
+            Assert.False(cloves[i].On<CircleCollider2D>() || plate.On<CircleCollider2D>());
+            if (i < 2) Assert.True(cloves[i + 1].Child(0).activeSelf && cloves[i + 1].On<CircleCollider2D>());
         }
         Assert.Equal("garlic", fx.clip.name);
         Engine.Run(0.6f);

@@ -37,6 +37,8 @@ static class Scene
     }
 
     public static GameObject Child(this GameObject go, int index) => go.transform.GetChild(index).gameObject;
+    public static bool On<T>(this GameObject go) where T : Behaviour => go.GetComponent<T>().enabled;
+    public static Sprite Sprite(this GameObject go) => go.GetComponent<SpriteRenderer>().sprite;
     public static AudioClip Clip(string name) => new AudioClip { name = name };
     public static AudioClip[] Clips(string name, int count)
     {
