@@ -13,7 +13,8 @@ public class iTween : MonoBehaviour
     Kind kind;
     Hashtable args;
     Vector3 from, to;
-    float time, elapsed;
+    float time;
+    double elapsed;
     bool running;
 
     public static Hashtable Hash(params object[] args)
@@ -67,15 +68,14 @@ public class iTween : MonoBehaviour
     {
         if (!running) { from = Value; running = true; }
         elapsed += Time.deltaTime;
-        float t = time <= 0 ? 1 : Math.Min(elapsed / time, 1);
-        if (t >= 1)
+        if (elapsed >= time - 1e-5)
         {
             Value = to;
             Destroy(this);
             if (args["oncomplete"] is string message) gameObject.SendMessage(message);
             return;
         }
-        Value = from + (to - from) * Ease(t);
+        Value = from + (to - from) * Ease((float)(elapsed / time));
     }
 
     float Ease(float t)

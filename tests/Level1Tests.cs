@@ -599,4 +599,304 @@ public class Level1Tests
         Assert.Equal(new Vector3(-1, -0.5f), others[3].At());
         Assert.Equal(new Vector3(1, -4), others[4].At());
     }
+
+    static GameObject Animated(string name, bool on = true)
+    {
+        var go = Obj(name, 7, 4);
+        go.Add<Animator>(on);
+        return go;
+    }
+
+    [Fact]
+    public void BlenderMakesTheSauceAndPoursItIntoTheYellowBowl()
+    {
+        var fx = New();
+        var nv = Chef();
+        var blender = Obj("MaySaySinhTo", -1, -0.5f, tag: "MaySaySinhTo", children: 5);
+        var lid = nv.MuiTen3 = Obj("tayNap", -1, -0.5f, blender.Child(0));
+        lid.SetActive(false);
+        blender.Child(0).SetActive(true);
+        var start = blender.Child(1);
+        start.SetActive(true);
+        blender.Child(3).SetActive(true);
+        start.transform.position = new Vector3(-1, -1.5f);
+        Obj("tayStart", -1, -1.5f, start).SetActive(false);
+        blender.Add<BoxCollider2D>(false);
+        blender.Add<Animator>();
+        start.Add<CircleCollider2D>(false);
+        var bowl = Obj("BatVang", 7, -4, tag: "BatVang", children: 1);
+        bowl.Add<CircleCollider2D>(false);
+        bowl.AddComponent<BatVang>().chiTayBatXanh = Obj("chiTayBatXanh");
+        var m = blender.AddComponent<MaySaySinhTo>();
+        (m.batVang, m.batXanh, m.nuocCaChua, m.audioClip, m.audioClip1) = (bowl, Obj("batXanh", -7, 4), Animated("nuocCaChua"), Clip("lid"), Clip("pour"));
+        m.dia4 = Obj("dia4", 4, -3, children: 2);
+        m.dia4.Child(1).SetActive(true);
+        m.dia4.Add<CircleCollider2D>(false);
+        var d4 = m.dia4.AddComponent<Dia4>();
+        (d4.bantayMaySaySinhTo, d4.caChuaTrongMaySay, d4.bantayNapSinhTo, d4.maySaySinhTo, d4.audioClip) = (Obj("bantayMay"), Obj("caChua"), lid, blender, Clip("tomatoes"));
+        d4.bantayMaySaySinhTo.SetActive(false);
+        d4.caChuaTrongMaySay.SetActive(false);
+        d4.caChuaTrongMaySay.AddComponent<SpriteRenderer>();
+        var s = start.AddComponent<StartMaySaySinho>();
+        (s.cachuaTrongMayXay, s.cachuaXay, s.dia4, s.batvang, s.audioClip) = (d4.caChuaTrongMaySay, Sprite("blended"), m.dia4, bowl, Clip("blend"));
+        Engine.Frame();
+        Assert.Equal("chef3", fx.clip.name);
+        Engine.Run(1.05f);
+        Assert.True(lid.activeSelf && blender.On<BoxCollider2D>());
+
+        Tap(blender);
+        Assert.Equal("lid", fx.clip.name);
+        Assert.True(m.dia4.Child(0).activeSelf && m.dia4.On<CircleCollider2D>());
+        Assert.False(lid.activeSelf);
+        Engine.MouseDown(m.dia4.At());
+        Engine.Frame();
+        Engine.MouseMove(new Vector3(3, 2));
+        Engine.Frame();
+        Engine.MouseUp();
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(4, -3), m.dia4.At());
+        Assert.True(m.dia4.Child(0).activeSelf);
+        Drag(m.dia4, blender.At());
+        Assert.False(m.dia4.On<CircleCollider2D>() || blender.On<BoxCollider2D>());
+        Engine.Run(0.25f);
+        Assert.Equal(new Vector3(-0.3f, 1.2f), m.dia4.At());
+        Assert.Equal("tomatoes", fx.clip.name);
+        Engine.Run(0.95f);
+        Assert.InRange(m.dia4.transform.rotation.eulerAngles.z, 35, 40);
+        Engine.Run(0.1f);
+        Assert.True(d4.caChuaTrongMaySay.activeSelf);
+        Assert.False(m.dia4.Child(1).activeSelf);
+        Engine.Run(0.8f);
+        Assert.Equal(new Vector3(3, -2), m.dia4.At());
+        Assert.True(lid.activeSelf && blender.On<BoxCollider2D>());
+        Assert.Equal("trangthai2", MaySaySinhTo.trangthai);
+
+        Tap(blender);
+        Assert.Equal("lid", fx.clip.name);
+        Engine.Run(1.05f);
+        Assert.True(start.Child(0).activeSelf);
+        Tap(start);
+        Assert.False(start.Child(0).activeSelf);
+        Engine.Run(0.6f);
+        Assert.True(fx.clip.name == "blend" && fx.loop && fx.isPlaying);
+        Engine.Run(6);
+        Assert.False(fx.isPlaying);
+        Assert.Equal("blended", d4.caChuaTrongMaySay.Sprite().name);
+        Assert.Equal("trangthai3", MaySaySinhTo.trangthai);
+        Engine.Run(0.3f);
+        Assert.Equal(new Vector3(6, -2), m.dia4.At());
+        Assert.Equal(new Vector3(1.2f, -1.9f), bowl.At());
+        Assert.True(blender.Child(2).activeSelf && blender.On<BoxCollider2D>());
+
+        Drag(blender, bowl.At());
+        Engine.Run(1.1f);
+        Assert.Equal(new Vector3(2.7f, -1), blender.At());
+        Assert.Equal(60, blender.transform.rotation.eulerAngles.z);
+        Assert.True(blender.Child(4).activeSelf);
+        Assert.Equal("pour", fx.clip.name);
+        Engine.Run(1.05f);
+        Assert.False(blender.Child(3).activeSelf || blender.Child(4).activeSelf);
+        Assert.Equal(new Vector3(0.9f, 2.5f, 0), blender.Child(3).transform.localScale);
+        Engine.Run(0.8f);
+        Assert.Equal(new Vector3(7, -1), blender.At());
+        Assert.Equal(new Vector3(-1, -0.8f), m.batXanh.At());
+        Assert.False(bowl.Child(0).activeSelf || bowl.On<CircleCollider2D>());
+        Assert.Equal("chef4", fx.clip.name);
+        Engine.Run(3);
+        Assert.True(nv.MuiTen4.activeSelf);
+    }
+
+    [Fact]
+    public void YellowBowlAndBigPlateAreMixedThenPlate2GoesToTheShelf()
+    {
+        var fx = New();
+        var blue = Obj("batXanh", -1, -0.8f, tag: "BatXanh", children: 1);
+        blue.Add<CircleCollider2D>();
+        var yellow = Obj("batVang", 1.2f, -1.9f, children: 1);
+        yellow.Child(0).SetActive(true);
+        yellow.Add<CircleCollider2D>(false);
+        var bv = yellow.AddComponent<BatVang>();
+        (bv.chiTayBatXanh, bv.nuocCachua, bv.nuocCaChuaTo, bv.audioClip) = (Obj("chiTay"), Animated("nuocCachua"), Animated("nuocCaChuaTo"), Clip("yellow"));
+        var dia1 = Obj("dia1", 5, 2, children: 13);
+        for (int i = 5; i < 13; i++) dia1.Child(i).SetActive(true);
+        dia1.Add<CircleCollider2D>(false);
+        var cd = dia1.AddComponent<ChiecDia>();
+        bv.dia1 = dia1;
+        (cd.banTayChiBatXanh, cd.thapcam, cd.nuocSotCaChua, cd.audioClip, cd.audioClip1) = (Obj("tayChi"), Obj("thapcam"), Animated("nuocSot"), Clip("plate"), Clip("mixer"));
+        cd.thapcam.SetActive(false);
+        cd.mayDanhTrung = Obj("mayDanhTrung", -7, 4, children: 1);
+        cd.mayDanhTrung.Child(0).SetActive(true);
+        cd.mayDanhTrung.Child(0).Add<Animator>(false);
+        cd.dia2 = Obj("dia2", -5, -3, children: 1);
+        cd.dia2.Add<CircleCollider2D>();
+        var shelf = Obj("keKhoaiTay", -5, 2, tag: "KeKhoaiTay");
+        shelf.Add<BoxCollider2D>();
+        var d2 = cd.dia2.AddComponent<Dia2>();
+        (d2.tayChiKeKT, d2.batVang, d2.noi, d2.batXanh, d2.audioClip) = (Obj("tayChiKeKT"), yellow, Obj("noi", 7, -4), blue, Clip("shelf"));
+        d2.tayChiKeKT.SetActive(false);
+        Engine.Frame();
+        Engine.MouseDown(cd.dia2.At());
+        Engine.Frame();
+        Engine.MouseMove(shelf.At());
+        Engine.Frame();
+        Engine.MouseUp();
+        Engine.Frame();
+        Assert.Equal(new Vector3(-5, -3), cd.dia2.At());
+        Assert.False(d2.tayChiKeKT.activeSelf);
+
+        Drag(yellow, blue.At());
+        Engine.Run(1.45f);
+        Assert.Equal(new Vector3(0.2f, 0.4f), yellow.At());
+        Assert.InRange(yellow.transform.rotation.eulerAngles.z, 45, 50);
+        Engine.Run(1.6f);
+        Assert.Equal("yellow", fx.clip.name);
+        Assert.Equal(new Vector3(1.2f, -1.9f), yellow.At());
+        Assert.True(dia1.Child(0).activeSelf);
+        Assert.False(cd.check);
+
+        Engine.Frame();
+        Drag(dia1, blue.At());
+        Engine.Run(1.6f);
+        Assert.Equal(30, dia1.transform.rotation.eulerAngles.z);
+        Assert.Equal("plate", fx.clip.name);
+        Assert.True(cd.thapcam.activeSelf);
+        Assert.False(dia1.Child(5).activeSelf || dia1.Child(12).activeSelf);
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(6, -0.95f), dia1.At());
+        Assert.Equal(new Vector3(-1.65f, 1.2f), cd.mayDanhTrung.At());
+        Assert.True(cd.mayDanhTrung.Child(0).On<Animator>() && fx.clip.name == "mixer" && fx.loop && fx.isPlaying);
+        Engine.Run(5);
+        Assert.False(fx.isPlaying || cd.mayDanhTrung.Child(0).On<Animator>());
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(-5.55f, 1.652f), cd.mayDanhTrung.At());
+        Assert.True(cd.dia2.Child(0).activeSelf && Dia2.checkDia);
+
+        Drag(cd.dia2, shelf.At());
+        Assert.Equal("shelf", fx.clip.name);
+        Engine.Run(1.1f);
+        Assert.Equal(new Vector3(1.29f, 0.77f), cd.dia2.At());
+        Assert.Equal(new Vector3(0.5f, 0.5f), cd.dia2.transform.localScale);
+        Assert.Equal(new Vector3(1.29f, -4), yellow.At());
+        Assert.Equal(new Vector3(2.15f, -1.38f), d2.noi.At());
+        Assert.True(blue.Child(0).activeSelf && BatXanh.check2);
+    }
+
+    [Fact]
+    public void TheSauceIsSeasonedCookedAndTakenToTheShelf()
+    {
+        var fx = New();
+        var nv = Chef();
+        var pot = Obj("noi", 2.15f, -1.38f, tag: "Noi", children: 1);
+        var blue = Obj("batXanh", -1, -0.8f, tag: "BatXanh", children: 1);
+        var pepper = Obj("pepper", -6.85f, -0.89f, children: 1);
+        var salt = Obj("salt", -5.68f, -0.24f, children: 1);
+        var stove = Obj("bepGa", -4.72f, -3.88f, tag: "BepGa", children: 1);
+        var shelf = Obj("keNuocSot", 5, 2, tag: "KeNuocSot", children: 1);
+        foreach (var go in new[] { pot, blue, pepper, salt, stove, shelf }) go.Add<CircleCollider2D>(false);
+        stove.AddComponent<BepGa>();
+        shelf.AddComponent<KeNuocSot>();
+        var sauce = Animated("nuocSot");
+        var bx = blue.AddComponent<BatXanh>();
+        (bx.banTayChiDanNoi, bx.banTayGiaViDuong, bx.tayChiKeNuocSOt, bx.giaViPeper, bx.giaViSalt, bx.bepGa) = (pot.Child(0), pepper.Child(0), shelf.Child(0), pepper, salt, stove);
+        (bx.nuocSotCaChuaBX, bx.nuocSotCaChuaNoi, bx.buttonNext, bx.effect, bx.audioClip, bx.audioClip1) = (sauce, sauce, Animated("btnNext", false), Prefab("win"), Clip("shelf"), Clip("pourBlue"));
+        var pp = pepper.AddComponent<Pepper>();
+        (pp.bantayChiNoi, pp.bantayChiSalt, pp.effectDuong, pp.audioClip) = (pot.Child(0), salt.Child(0), Prefab("pepperEffect"), Clip("pepper"));
+        var sl = salt.AddComponent<Salt>();
+        (sl.bantayChiNoi, sl.effectDuong, sl.audioClip) = (pot.Child(0), Prefab("saltEffect"), Clip("salt"));
+        var n = pot.AddComponent<Noi>();
+        (n.bantayChiBepGa, n.effecKhoi, n.chiecThia, n.lua, n.pepeper, n.salt, n.bepga, n.batXanh) = (stove.Child(0), Prefab("smoke"), Animated("thia", false), Obj("lua"), pepper, salt, stove, blue);
+        (n.nuocsotTO, n.nuocCaChua, n.audioClip, n.audioClip1) = (sauce, sauce, Clip("pourBack"), Clip("stir"));
+        n.lua.SetActive(false);
+        Engine.Frame();
+        Engine.MouseDown(blue.At());
+        Engine.Frame();
+        Engine.MouseMove(pot.At());
+        Engine.Frame();
+        Engine.MouseUp();
+        Engine.Frame();
+        Assert.Equal(new Vector3(-1, -0.8f), blue.At());
+
+        BatXanh.check2 = true;
+        blue.Child(0).SetActive(true);
+        Engine.Frame();
+        Drag(blue, pot.At());
+        Engine.Run(1.1f);
+        Assert.Equal(-40, blue.transform.rotation.eulerAngles.z);
+        Assert.Equal("pourBlue", fx.clip.name);
+        Engine.Run(2.2f);
+        Assert.Equal(new Vector3(-6.31f, -1.25f), blue.At());
+        Assert.Equal(new Vector3(-0.2f, -1.2f), stove.At());
+        Assert.True(pepper.Child(0).activeSelf);
+
+        Drag(pepper, pot.At());
+        Engine.Run(1);
+        Assert.Equal(-110, pepper.transform.rotation.eulerAngles.z);
+        Assert.True(fx.clip.name == "pepper" && fx.loop && fx.isPlaying);
+        Assert.Equal(5, pp.effectDuong.GetComponent<Renderer>().sortingOrder);
+        Engine.Run(1.5f);
+        Assert.True(pp.effectDuong == null && salt.Child(0).activeSelf);
+        Assert.False(fx.isPlaying);
+        Engine.Run(0.55f);
+        Assert.Equal(new Vector3(-2.1f, -0.89f), pepper.At());
+        Drag(salt, pot.At());
+        Engine.Run(3.3f);
+        Assert.Equal(new Vector3(-1.6f, -0.24f), salt.At());
+        Assert.Equal("salt", fx.clip.name);
+        Assert.True(pot.Child(0).activeSelf);
+
+        Drag(pot, stove.At());
+        Engine.Run(1.1f);
+        Assert.Equal(new Vector3(-0.22f, -0.14f), pot.At());
+        Assert.True(n.lua.activeSelf && n.chiecThia.On<Animator>() && fx.clip.name == "stir" && fx.isPlaying);
+        Assert.Equal(3, n.effecKhoi.GetComponent<Renderer>().sortingOrder);
+        Engine.Run(6);
+        Assert.False(fx.isPlaying || n.lua.activeSelf || n.effecKhoi.activeSelf || n.chiecThia.On<Animator>());
+        Engine.Run(1.1f);
+        Assert.Equal(new Vector3(2.15f, -1.38f), pot.At());
+        Assert.Equal(new Vector3(0, -1.2f), blue.At());
+        Assert.Equal(new Vector3(-4.72f, -3.88f), stove.At());
+        Assert.Equal(new Vector3(-6.85f, -0.89f), pepper.At());
+        Assert.True(pot.Child(0).activeSelf);
+        Assert.Equal(1, Noi.dem);
+
+        Drag(pot, blue.At());
+        Engine.Run(1.1f);
+        Assert.Equal(40, pot.transform.rotation.eulerAngles.z);
+        Assert.Equal("pourBack", fx.clip.name);
+        Engine.Run(1.1f);
+        Assert.Equal("chef5", fx.clip.name);
+        Engine.Run(2);
+        Assert.Equal(new Vector3(8, 0.5f), pot.At());
+        Assert.True(nv.MuiTen5.activeSelf);
+
+        Drag(blue, shelf.At());
+        Assert.Equal("shelf", fx.clip.name);
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector3(-0.9f, 0.9f), blue.At());
+        Assert.Equal(new Vector3(0.5f, 0.5f), blue.transform.localScale);
+        Assert.False(shelf.Child(0).activeSelf || blue.Child(0).activeSelf);
+        Assert.True(bx.buttonNext.On<Animator>() && bx.effect.At() == new Vector3(0, 0));
+    }
+
+    [Fact]
+    public void WalkingCharacterComesWaitsAndLeaves()
+    {
+        var fx = New();
+        var nv = Obj("MoveNV", -8, -0.2f, children: 2);
+        nv.Child(1).Add<Animator>(false);
+        var mv = nv.AddComponent<MoveNV>();
+        (mv.timeDelay, mv.audioClip, mv.nextStep, mv.btnNextLv, mv.nvNoi, mv.Buoc1) = (2, Clip("hello"), Obj("nextStep"), Obj("btnNextLv"), Obj("nvNoi"), Obj("Buoc1"));
+        foreach (var go in new[] { mv.btnNextLv, mv.nvNoi, mv.Buoc1 }) go.SetActive(false);
+        Engine.Frame();
+        Engine.Run(1.05f);
+        Assert.Equal(new Vector3(2.5f, -0.2f), nv.At());
+        Assert.Equal("hello", fx.clip.name);
+        Engine.Run(2);
+        Assert.True(nv.Child(1).On<Animator>());
+        Assert.True(nv.At().x < 7);
+        Engine.Run(1.05f);
+        Assert.Equal(new Vector3(7, -0.2f), nv.At());
+        Assert.False(mv.nextStep.activeSelf);
+        Assert.True(mv.btnNextLv.activeSelf && mv.nvNoi.activeSelf && mv.Buoc1.activeSelf);
+    }
 }
