@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,37 @@ static class Scene
         var c = go.AddComponent<T>();
         c.enabled = enabled;
         return c;
+    }
+
+    // Sets each unset public GameObject, AudioClip(s) and Sprite field as the Inspector would:
+    // a hidden object far from the rest, clips or a sprite, named after the field.
+    public static T Fill<T>(this T mb) where T : MonoBehaviour
+    {
+        foreach (var f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (f.GetValue(mb) != null) continue;
+            if (f.FieldType == typeof(AudioClip)) f.SetValue(mb, Clip(f.Name));
+            else if (f.FieldType == typeof(AudioClip[])) f.SetValue(mb, Clips(f.Name, 5));
+            else if (f.FieldType == typeof(Sprite)) f.SetValue(mb, Sprite(f.Name));
+            else if (f.FieldType == typeof(GameObject))
+            {
+                var go = Obj(f.Name, 20, 20);
+                go.SetActive(false);
+                f.SetValue(mb, go);
+            }
+        }
+        return mb;
+    }
+
+    // A piece carried by Dragable: hint child 0 (shown or not), a CircleCollider2D, the next hint while held.
+    public static GameObject Piece(string name, float x, float y, bool hint, GameObject banTayNext)
+    {
+        var go = Obj(name, x, y, children: 1);
+        go.Child(0).SetActive(hint);
+        go.AddComponent<SpriteRenderer>();
+        go.Add<CircleCollider2D>(false);
+        go.AddComponent<Dragable>().banTayNext = banTayNext;
+        return go;
     }
 
     public static GameObject Child(this GameObject go, int index) => go.transform.GetChild(index).gameObject;
