@@ -68,6 +68,18 @@ static class Scene
         return go;
     }
 
+    // The ads stand-in's banner, which MyAdsManager keeps in a private static field.
+    public static GoogleMobileAds.Api.BannerView Banner() => (GoogleMobileAds.Api.BannerView)typeof(MyAdsManager)
+        .GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+    // A file:// address of a file that holds the text, as a server's answer.
+    public static string Served(string text)
+    {
+        var path = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(path, text);
+        return new System.Uri(path).AbsoluteUri;
+    }
+
     public static GameObject Child(this GameObject go, int index) => go.transform.GetChild(index).gameObject;
     public static bool On<T>(this GameObject go) where T : Behaviour => go.GetComponent<T>().enabled;
     public static Sprite Sprite(this GameObject go) => go.GetComponent<SpriteRenderer>().sprite;
@@ -80,9 +92,10 @@ static class Scene
     }
 
     // A prefab, out of the scene, for Instantiate; its renderer takes the order an effect sets.
-    public static GameObject Prefab(string name)
+    public static GameObject Prefab(string name, string tag = "Untagged")
     {
-        var go = Obj(name);
+        var go = Obj(name, tag: tag);
+        go.Add<BoxCollider2D>();
         go.AddComponent<SpriteRenderer>();
         Engine.Prefab(go);
         return go;
