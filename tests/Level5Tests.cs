@@ -138,6 +138,6 @@ public class Level5Tests
         Assert.Equal("audioClip3", fx.clip.name);
         Assert.True(n3.buttonNext.On<Animator>() && n3.effect.At() == new Vector3(0, 0));
         Assert.Equal(connected, n3.menu1.activeSelf && n3.menu2.activeSelf);
-        Assert.Equal(!connected, Banner().Shown && fs.EnableBanner);
+        Assert.Equal((!connected, !connected), (Banner().Shown, fs.EnableBanner));
     }
 }
