@@ -28,12 +28,18 @@ public class Level5Tests
         var gaPlate = Obj("diaGa", -5, -3, children: 1);
         var fruitPlate = Obj("diaHoaQua", 0, -3, children: 1);
         var box = Obj("hopGiay", 5, -3, children: 1);
+        var (nv2, khungNv2) = (Customer("nv2", 0.25f), Obj("khungNv2"));
+        var bubble2 = Obj("khungNghiNv2", parent: khungNv2, children: 4);
+        khungNv2.SetActive(false);
         foreach (var go in new[] { gaPlate, fruitPlate, box }) go.Add<CircleCollider2D>(false);
         var bubble = Obj("khungNghiNv1", -1.78f, 2.5f, children: 4);
         var kn = bubble.AddComponent<KhungNghi>();
         (kn.taychiDiaGa, kn.tayChiDiaHoaQua) = (gaPlate.Child(0), fruitPlate.Child(0));
+        var kn2 = bubble2.AddComponent<KhungNghi>();
+        (kn2.taychiDiaGa, kn2.tayChiDiaHoaQua) = (gaPlate.Child(0), fruitPlate.Child(0));
+        nv2.AddComponent<Nv2>().Fill().momNv2.Add<Animator>(false);
         var dg = gaPlate.AddComponent<DiaGaLv5>();
-        (dg.miengGa, dg.miengGaPreb, dg.tayChiNv1, dg.khungNv1) = (new GameObject[3], Prefabs("MiengGa"), nv1.Child(0), khungNv1);
+        (dg.miengGa, dg.miengGaPreb, dg.tayChiNv1, dg.khungNv1, dg.tayChiNv2, dg.khungNv2) = (new GameObject[3], Prefabs("MiengGa"), nv1.Child(0), khungNv1, nv2.Child(0), khungNv2);
         dg.Fill();
         var dq = fruitPlate.AddComponent<DiaHoaQua>();
         (dq.hoaQua, dq.prebHoaQua, dq.tayChiNv1, dq.khungNv1, dq.khungNv2, dq.khungNv3) = (new GameObject[3], Prefabs("HoaQua"), nv1.Child(0), khungNv1, dg.khungNv2, dg.khungNv3);
@@ -93,6 +99,21 @@ public class Level5Tests
         Assert.False(nv1.Child(0).activeSelf);
         Assert.Equal(0, KhungNghi.randItem);
         Assert.Equal("audioClip", fx.clip.name);
+
+        Dragged(gaPlate, nv2.At());
+        Engine.Run(1.4f);
+        for (int i = 0; i < 20 && !fruitPlate.Child(0).activeSelf; i++) Engine.Frame();
+        Assert.True(fruitPlate.Child(0).activeSelf && bubble2.Child(KhungNghi.randItem).activeSelf);
+        KhungNghi.randItem = System.Array.IndexOf(dq.hoaQua, null) + 1;
+        var (stderr, errors) = (System.Console.Error, new System.IO.StringWriter());
+        System.Console.SetError(errors);
+        Engine.Run(0.5f);
+        System.Console.SetError(stderr);
+        Assert.Equal("", errors.ToString());
+        Assert.Equal(new Vector3(-1.78f, 0.5f), fruit.At());
+        Engine.MouseDown(fruitPlate.At());
+        Engine.Frame();
+        Assert.Equal(fruitPlate.At(), dq.hoaQua[KhungNghi.randItem - 1].At());
     }
 
     [Theory]

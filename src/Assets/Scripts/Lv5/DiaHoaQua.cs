@@ -83,9 +83,9 @@ public class DiaHoaQua : MonoBehaviour
 
     private void OnMouseUp()
     {
+        check = false;
         if (check2)
         {
-            check = false;
             StartCoroutine(DelayTime());
 
             if (khungNv1.activeSelf == true)
