@@ -135,6 +135,9 @@ public class HomeTests
     public void MissingPolicyServerLeavesTheDefaultsAndHidesTheButton()
     {
         New();
+        var alone = Control();
+        Engine.Frame();
+        Assert.False(alone.BtPrivacy.activeSelf);
         var app = App("file:///nowhere/policy", "file:///nowhere/end", "file:///nowhere/test");
         Engine.Run(0.1f);
         var policy = app.GetComponent<LoadRemotePolicy>();

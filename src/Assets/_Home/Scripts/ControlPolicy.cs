@@ -13,6 +13,10 @@ public class RemoteControlPolicy : MonoBehaviour {
 		if (GameObject.Find ("LoadAdsApp") != null) {
 			RemoteCtrl = GameObject.Find ("LoadAdsApp").GetComponent<LoadRemotePolicy> ();
 			TestConnect = GameObject.Find ("LoadAdsApp").GetComponent<TestConnect> ();
+		} else {
+			BtPrivacy.SetActive (false);
+			enabled = false;
+			return;
 		}
 		if (RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.Off) {
 			BtPrivacy.SetActive (false);
