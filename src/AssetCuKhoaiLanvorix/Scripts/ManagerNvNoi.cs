@@ -21,7 +21,7 @@ public class ManagerNvNoi : MonoBehaviour
     private void Start() {
         if(nvNoi!=null)
         {
-            Destroy(nvNoi);
+            Destroy(this);
         }
         else
         {

@@ -34,7 +34,7 @@ public class DiaGaLv5 : MonoBehaviour {
 	{
 		if (dg5 != null)
 		{
-			Destroy(dg5);
+			Destroy(this);
 		}
 		else
 		{

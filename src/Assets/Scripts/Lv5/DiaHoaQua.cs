@@ -22,7 +22,7 @@ public class DiaHoaQua : MonoBehaviour
     {
         if (dhq != null)
         {
-            Destroy(dhq);
+            Destroy(this);
         }
         else
         {

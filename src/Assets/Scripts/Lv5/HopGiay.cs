@@ -19,7 +19,7 @@ public class HopGiay : MonoBehaviour
         check2 = true;
         if (hg != null)
         {
-            Destroy(hg);
+            Destroy(this);
         }
         else
         {

@@ -24,7 +24,7 @@ public class ChiecDia : MonoBehaviour
     {
         if (cd != null)
         {
-            Destroy(cd);
+            Destroy(this);
         }
         else
         {

@@ -11,7 +11,7 @@ public class NVNoiMan2 : MonoBehaviour
     {
         if (nvNoiLv2 != null)
         {
-            Destroy(nvNoiLv2);
+            Destroy(this);
         }
         else
         {
