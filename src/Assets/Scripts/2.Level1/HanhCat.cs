@@ -8,6 +8,7 @@ public class HanhCat : MonoBehaviour
 
     void Start()
     {
+        check1 = true;
         posStart = transform.position;
     }
     public GameObject chiecDia1;

@@ -18,6 +18,7 @@ public class KhoaiCat1 : MonoBehaviour
     public GameObject cayNam1;
     void Start()
     {
+        check1 = true;
         indexLatKhoai = 0;
         posStart = transform.position;
     }
