@@ -85,6 +85,7 @@ public class MyAdsManager : MonoBehaviour {
 
 			if (interstitial.IsLoaded ()) {
 				interstitial.Show ();
+				numAdsShow++;
 			}
 		}
 	}
