@@ -99,9 +99,9 @@ public class DiaGaLv5 : MonoBehaviour {
 	}
 	private void OnMouseUp()
 	{
+		check = false;
 		if (check2)
 		{
-			check = false;
 			StartCoroutine(DelayTime());
 			if (khungNv1.activeSelf)
 			{

@@ -67,9 +67,9 @@ public class HopGiay : MonoBehaviour
 
     private void OnMouseUp()
     {
+        check = false;
         if (check2)
         {
-            check = false;
             StartCoroutine(DelayTime());
             banTayNext.SetActive(false);
         }
