@@ -54,6 +54,10 @@ public class DragMiengGa : MonoBehaviour {
 		iTween.MoveTo(transform.gameObject,
 									   iTween.Hash("position", posStart, "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "VisibleTay"));
 	}
+	public void VisibleTay()
+	{
+		transform.GetChild(0).gameObject.SetActive(true);
+	}
 	
 	void OnTriggerEnter2D(Collider2D col)
 	{
