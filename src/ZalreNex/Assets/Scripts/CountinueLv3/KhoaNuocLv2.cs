@@ -51,6 +51,7 @@ public class KhoaNuocLv2 : MonoBehaviour
     public void OnMouseDown()
     {
         transform.GetChild(0).gameObject.SetActive(false);
+        GetComponent<CircleCollider2D>().enabled = false;
         GetComponent<Animator>().enabled = true;
         effectNuoc.SetActive(true);
         AudioManager.audioManager.PlaySingleLoop(audioClip1);
