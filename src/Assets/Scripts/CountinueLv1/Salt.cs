@@ -72,7 +72,7 @@ public class Salt : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
 
         AudioManager.audioManager.PlaySingleLoop(audioClip);
-        effectDuong = (Instantiate((Object)effectDuong, new Vector3(transform.position.x + 0.3f, transform.position.y - 0.3f), Quaternion.identity) as GameObject);
+        effectDuong = Instantiate(effectDuong, new Vector3(transform.position.x + 0.3f, transform.position.y - 0.3f), Quaternion.identity) as GameObject;
         effectDuong.GetComponent<Renderer>().sortingOrder = 5;
         
         yield return new WaitForSeconds(1);

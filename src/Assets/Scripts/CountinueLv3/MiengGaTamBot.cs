@@ -55,7 +55,7 @@ public class MiengGaTamBot : MonoBehaviour
         index++;
         if(index==12)
         {
-            effect =(Instantiate((Object)effect, new Vector3(0, 0, 0), Quaternion.identity) as GameObject);
+            effect = Instantiate(effect, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
             AudioManager.audioManager.PlaySingle(audioClip1);
             banTayNext.GetComponent<Animator>().enabled = true;
         }

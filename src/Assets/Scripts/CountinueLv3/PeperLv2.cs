@@ -35,7 +35,7 @@ public class PeperLv2 : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         iTween.RotateTo(gameObject, iTween.Hash("rotation", new Vector3(0, 0, 265), "time", 0.5f, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(0.2f);
-        effectDuong = (Instantiate((Object)effectDuong, new Vector3(transform.position.x + 0.3f, transform.position.y - 0.3f), Quaternion.identity) as GameObject);
+        effectDuong = Instantiate(effectDuong, new Vector3(transform.position.x + 0.3f, transform.position.y - 0.3f), Quaternion.identity) as GameObject;
         effectDuong.GetComponent<Renderer>().sortingOrder = 5;
         AudioManager.audioManager.PlaySingleLoop(audioClip);
         yield return new WaitForSeconds(1);
